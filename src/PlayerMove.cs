@@ -86,9 +86,7 @@ public class PlayerMove : MonoBehaviour {
 		}
 		if (col.collider.tag == "greenObs" || col.collider.tag == "redObs"
 						|| col.collider.tag == "blueObs" || col.collider.tag == "grayObs") {
-			// Sets the controller's flag, not this class's isOver, so the game-over menu here only
-			// shows if isOver is set elsewhere.
-			GameController._instance.isOver = true;
+			GameController._instance.isOver = isOver = true;
 		}
 
 	}

@@ -70,6 +70,16 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void obstacleHitShowsTheGameOverMenu () {
+		play("load 1", "frames 10", "hit redObs", "frames 1");
+		var pm = PlayerMove._instance;
+		Assert.True(pm.gameoverMenu.activeSelf);
+		Assert.False(pm.pauseButton.activeSelf || pm.pauseMenu.activeSelf);
+		play("frames 1");
+		Assert.Equal(0, pm.moveForce);
+	}
+
+	[Fact]
 	public void rewardRotatesAndOnceTakenIsGoneWithTheCollectSound () {
 		play("load 1", "frames 5");
 		Assert.True(Program.find<RewardRotate>().transform.eulerAngles.z < 0);
