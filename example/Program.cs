@@ -70,6 +70,7 @@ public static class Program {
 		var w = (line + " ").Split(' ');
 		var player = GameObject.FindGameObjectWithTag("Player");
 		var touched = Application.level.Concat(prefabs).FirstOrDefault(g => g.tag == w[1]);
+		var reward = find<RewardRotate>();
 		var button = Application.level.FirstOrDefault(g => g.components.Any(c => c is MonoBehaviour
 			&& c.GetType().GetMethod(w[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null));
 		int n;
@@ -80,8 +81,8 @@ public static class Program {
 		} else if ((w[0] == "hit" || w[0] == "leave") && player != null && touched != null) {
 			player.SendMessage(w[0] == "hit" ? "OnCollisionEnter2D" : "OnCollisionExit2D",
 				new Collision2D { collider = touched.GetComponent<Collider2D>(), transform = touched.transform });
-		} else if (w[0] == "take" && find<RewardRotate>() != null) {
-			find<RewardRotate>().gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+		} else if (w[0] == "take" && reward != null) {
+			reward.gameObject.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
 		} else if (w[0] == "click" && button != null) {
 			button.SendMessage(w[1]);
 		} else {
