@@ -105,8 +105,8 @@ public class PlayerMove : MonoBehaviour {
 	public void onChangeDir () {
 		isSlide = true;
 		
-		// Needs wallTran from an earlier wall collision; it is null until the first wall is
-		// touched. The sprite faces away from the wall.
+		// Turns only once a wall has been touched; the sprite faces away from the wall.
+		if (wallTran == null) return;
 		if (transform.position.x > wallTran.position.x) {
 			transform.localScale = new Vector3(1, 1, 1);
 		} else {

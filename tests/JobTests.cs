@@ -45,8 +45,10 @@ public class JobTests {
 
 	[Fact]
 	public void changeDirFacesAwayFromTheWallOnEitherSide () {
-		play("load 1", "hit wall", "click onChangeDir");
+		Assert.DoesNotContain("Exception", play("load 1", "click onChangeDir"));
 		var pm = PlayerMove._instance;
+		Assert.Equal(1, pm.transform.localScale.x);
+		play("hit wall", "click onChangeDir");
 		Assert.True(pm.isSlide);
 		Assert.Equal(-1, pm.transform.localScale.x);
 		pm.transform.position = new Vector3(11, 0, 0);
