@@ -40,8 +40,6 @@ public class PlayerMove : MonoBehaviour {
 			moveForce = 0;
 		}
 
-		Vector2 myVelo = rigidbody2D.velocity;
-
 		// Get GetAxix for the arrow keys
 		h = Input.GetAxis ("Horizontal");
 

@@ -39,8 +39,6 @@ public class hardPlayerMove : MonoBehaviour {
 			hardMoveForce = 0;
 		}
 		
-		Vector2 myVelo = rigidbody2D.velocity;
-		
 		// Get GetAxix for the arrow keys
 		h = Input.GetAxis ("Horizontal");
 		
