@@ -12,8 +12,7 @@ public class HardCeshi : MonoBehaviour {
 		// empty hardObs array throws on the next line.
 		type = Random.Range(0, hardObs.Length);
 
-		GameObject ob = hardObs[type];
-		GameObject obClone = Instantiate(ob, transform.position, Quaternion.identity) as GameObject;
+		GameObject obClone = Instantiate(hardObs[type], transform.position, Quaternion.identity) as GameObject;
 		obClone.transform.parent = transform.parent;
 	}
 	

@@ -11,8 +11,7 @@ public class ceshi : MonoBehaviour {
 		// Picks one prefab at random, excluding obs.Length; an empty array throws on indexing.
 		type = Random.Range(0, obs.Length);
 
-		GameObject ob = obs[type];
-		GameObject obClone = Instantiate(ob, transform.position, Quaternion.identity) as GameObject;
+		GameObject obClone = Instantiate(obs[type], transform.position, Quaternion.identity) as GameObject;
 		// Parents to this object's parent, so the spawned obstacle is a sibling of this spawner.
 		obClone.transform.parent = transform.parent;
 	}
